@@ -40,7 +40,7 @@ namespace TweeGuard.Tests
         {
             Form1 f = ShowLogin();
             Blocker.Start();
-            TeacherTests.OpenTeacher(f);
+            OpenTeacher(f);
             Assert.False(taskmgr.WaitForExit(2500));
 
             // Back unpauses, but the teacher turned control off first.

@@ -98,6 +98,15 @@ namespace TweeGuard.Tests
         }
 
         /// <summary>
+        /// Opens the teacher window as a right code would, without the check.
+        /// </summary>
+        protected static void OpenTeacher(Form1 f)
+        {
+            typeof(Form1).GetMethod("OpenNext", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { true, "Мария" });
+            Pump();
+        }
+
+        /// <summary>
         /// Answers the next code dialog, which is modal: types each code and presses OK, then
         /// presses Cancel. The list gets the error line shown after each code.
         /// </summary>

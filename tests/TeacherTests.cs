@@ -1,4 +1,3 @@
-using System.Reflection;
 using Xunit;
 
 namespace TweeGuard.Tests
@@ -38,12 +37,6 @@ namespace TweeGuard.Tests
             OpenTeacher(f);
             Click(Open<TeacherForm>(), "Выйти");
             Assert.True(f.IsDisposed);
-        }
-
-        internal static void OpenTeacher(Form1 f)
-        {
-            typeof(Form1).GetMethod("OpenNext", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { true, "Мария" });
-            Pump();
         }
     }
 }
