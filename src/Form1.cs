@@ -225,8 +225,7 @@ namespace TweeGuard
         void Relayout()
         {
             bool admin = rbAdmin.Checked;
-            bool code = admin;
-            lblCode.Visible = codeWrap.Visible = chkShow.Visible = code;
+            lblCode.Visible = codeWrap.Visible = chkShow.Visible = admin;
             int top = 196;
             if (admin)
             {
